@@ -61,13 +61,13 @@ public class CatchingRing : MonoBehaviour {
                 {
                     collidedBall = c.gameObject.GetComponent<Ball>();
                 }
+            }
 
-                // This catch runs only when a ball was already tracked before this entry.
-                if(catching)
-                {
-                    this.transform.parent.gameObject.GetComponent<CharacterInventory>().SwapItem("Ball");
-                    Destroy(collidedBall.gameObject);
-                }
+            // Within the catch window the tracked ball is caught as it enters.
+            if(catching && collidedBall != null)
+            {
+                this.transform.parent.gameObject.GetComponent<CharacterInventory>().SwapItem("Ball");
+                Destroy(collidedBall.gameObject);
             }
 
         }

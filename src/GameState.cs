@@ -35,13 +35,18 @@ public class GameState : MonoBehaviour {
     #region Unity
     void Awake()
     {
+        // A reloaded dungeon scene brings its own copy: the kept GameState starts the level instead.
+        if (Instance() != this)
+        {
+            Destroy(this.gameObject);
+        }
         // The UI scene is loaded additively only when no UIScreenManager exists yet, avoiding a
         // duplicate.
         if (UIScreenManager.Instance() == null)
         {
             SceneManager.LoadScene(2, LoadSceneMode.Additive);
         }
-        NewLevel();
+        Instance().NewLevel();
         DontDestroyOnLoad(this.gameObject);
     }
 
@@ -143,13 +148,14 @@ public class GameState : MonoBehaviour {
     /// </summary>
     public void Restart()
     {
-        // Time.timeScale carries across scene loads, so it is reset to 1 first or the reloaded
-        // level would start frozen.
-        SetPaused(false);
+        // Time.timeScale carries across scene loads, so leaving Paused resets it to 1 first or the
+        // reloaded level would start frozen.
+        SetState(CurrentGameState.Playing);
         restarted = true;
         Destroy(UIScreenManager.Instance().gameObject);
         Destroy(Player.Instance().gameObject);
-        currentLevel = 0;
+        // NewLevel increments before it generates, so the first level is index 0.
+        currentLevel = -1;
         SceneManager.LoadScene(1);
     }
 

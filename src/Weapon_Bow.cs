@@ -49,7 +49,7 @@ public class Weapon_Bow : Weapon {
 		// The arrow spawns at the model's position, facing the owner's aim direction with world up
 		// kept upright.
 		GameObject bullet = (GameObject)GameObject.Instantiate(arrowPrefab, weaponModel.transform.position, aim);
-		Ball bulletController = bullet.GetComponent<Ball> ();
+		Arrow bulletController = bullet.GetComponent<Arrow> ();
 		bulletController.Fire (myOwner);
 	}
 }
