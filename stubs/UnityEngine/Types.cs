@@ -23,8 +23,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	// A rotation held as the direction it faces; roll is not kept.
@@ -94,10 +92,14 @@ namespace UnityEngine
 
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
 		{
+			// A pair is ignored either way round, so both orders are forgotten.
 			if (ignore)
 				ignored.Add(Tuple.Create(a, b));
 			else
+			{
 				ignored.Remove(Tuple.Create(a, b));
+				ignored.Remove(Tuple.Create(b, a));
+			}
 		}
 
 		public static bool GetIgnoreCollision(Collider a, Collider b)
