@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UpdateRoutine = System.Collections.IEnumerator;
 using UnityEngine.SceneManagement;
 using System.Linq;
 
