@@ -23,8 +23,7 @@ public class UI_LabelUpdater : MonoBehaviour {
 			{
 				// defaultString acts as a format pattern with the value as argument 0, e.g.
 				// "Score: {0}" with 12 gives "Score: 12".
-				string str = string.Format(defaultString, value);
-				myLabel.text = str;
+				myLabel.text = string.Format(defaultString, value);
 			}
 			else
 			{

@@ -17,7 +17,7 @@ namespace ProBuilder2.Examples
 	        Color[] cols = new Color[len];
 
 	        for(int i = 0; i < len; i++)
-	            cols[i] = HSVtoRGB((float)i / (float)(len) * 360.0f, 1f, 1f);
+	            cols[i] = HSVtoRGB((float)i / len * 360.0f, 1f, 1f);
 
 	        Color[] col = pb.colors;
 
