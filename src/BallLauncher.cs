@@ -17,7 +17,7 @@ public class BallLauncher : Weapon {
     {
         weaponModel.SetActive(false);
         aiming = false;
-        FireArrow();
+        FireBall();
     }
 
     public override bool IsFiringActive()
@@ -37,7 +37,7 @@ public class BallLauncher : Weapon {
         }
     }
 
-    private void FireArrow()
+    private void FireBall()
     {
         Quaternion rotation = Quaternion.LookRotation(myOwner.GetAimDirection(), Vector3.up);
 
