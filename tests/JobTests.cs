@@ -10,7 +10,7 @@ using State = GameState.CurrentGameState;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, each from the example's start, with the rules it rests on.
+// One test for each thing the game does, each from the example's start, with the rules it rests on.
 public class JobTests
 {
 	static GameState Game { get { return GameState.Instance(); } }
